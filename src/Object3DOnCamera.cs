@@ -66,7 +66,7 @@ public class Object3DOnCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Fades the feed from black to white in 21 steps of 0.08 s, about 1.7 s.
+    /// Fades the feed from black in twenty steps of 0.08 s, then sets it white.
     /// </summary>
     IEnumerator SlowShowCameraImage()
     {
@@ -77,6 +77,7 @@ public class Object3DOnCamera : MonoBehaviour
             yield return new WaitForSeconds(0.08f);
             f -= 0.05f;
         }
+        imgCam.color = Color.white;
     }
 
     IEnumerator CalibrationScreen()
