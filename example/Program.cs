@@ -35,6 +35,15 @@ public static class Program
         return (view, simple, tilt);
     }
 
+    // Runs the given seconds of frames, 30 a second.
+    public static void Wait(float seconds)
+    {
+        for (float frames = seconds / Frame; frames > 0.5f; frames--)
+        {
+            Engine.Frame(Frame);
+        }
+    }
+
     public static void Main()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -62,10 +71,7 @@ public static class Program
                         tilt.tremor = w[1] == "on";
                         break;
                     case "wait":
-                        for (float frames = float.Parse(w[1]) / Frame; frames > 0.5f; frames--)
-                        {
-                            Engine.Frame(Frame);
-                        }
+                        Wait(float.Parse(w[1]));
                         break;
                     default:
                         var method = typeof(Object3DOnCamera).GetMethod(w[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);

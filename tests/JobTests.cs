@@ -22,19 +22,11 @@ public class JobTests
         Engine.Frame(Step);
     }
 
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < seconds / Step; i++)
-        {
-            Engine.Frame(Step);
-        }
-    }
-
     void Calibrate()
     {
         view.Btn_1_Click();
         view.Btn_2_Click();
-        Wait(12);
+        Program.Wait(12);
     }
 
     [Fact]
@@ -53,11 +45,11 @@ public class JobTests
         view.Btn_1_Click();
         view.Btn_2_Click();
         Assert.Equal(3, view.screenN);
-        Wait(8.5f);
+        Program.Wait(8.5f);
         Assert.Equal(4, view.screenN);
         view.BtnExit_Click();
         Assert.Equal(4, view.screenN);
-        Wait(3.5f);
+        Program.Wait(3.5f);
         Assert.True(view.goModel.activeSelf);
         Assert.Equal(150, view.goModel.transform.eulerAngles.y, 0.01);
         Assert.Equal(80, Camera.main.fieldOfView);
@@ -95,7 +87,7 @@ public class JobTests
         Calibrate();
         // Turned 90 degrees to the right and looking 20 degrees down.
         Input.gyro.attitude = Quaternion.Euler(0, 290, 270);
-        Wait(3);
+        Program.Wait(3);
         Assert.Equal(20, view.transform.eulerAngles.x, 0.05);
         Assert.Equal(90, view.transform.eulerAngles.y, 0.05);
         Assert.Equal(-10, view.transform.position.x, 0.01);
@@ -107,7 +99,7 @@ public class JobTests
     public void TiltingTurnsTheObjectAndShowsTheReading()
     {
         Input.acceleration = new Vector3(0.5f, 0, -0.5f);
-        Wait(5);
+        Program.Wait(5);
         Assert.Equal("(0.5, 0.0, -0.5)", tilt.txtAcc.text);
         Assert.Equal(45, tilt.transform.eulerAngles.x, 0.01);
         Assert.Equal(315, tilt.transform.eulerAngles.z, 0.01);
@@ -125,7 +117,7 @@ public class JobTests
         Assert.Equal(330, simple.transform.eulerAngles.y, 0.01);
         simple.speed = 0;
         Input.gyro.attitude = Quaternion.Euler(0, 290, 270);
-        Wait(1);
+        Program.Wait(1);
         Assert.Equal(330, simple.transform.eulerAngles.y, 0.01);
     }
 }
